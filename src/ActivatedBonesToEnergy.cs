@@ -3,10 +3,8 @@ using System;
 using System.Collections;
 using UnityEngine;
 using InscryptionAPI.Guid;
-using static Helpers.RevenantCost;
 using InscryptionAPI.Card;
 using InscryptionAPI.Ascension;
-using static Helpers.CardLoader;
 
 namespace RevenantMod
 {

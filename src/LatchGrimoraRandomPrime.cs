@@ -62,7 +62,7 @@ namespace RevenantMod
                     return Ability.Sharp;
                 }
             }
-            Log.LogInfo($"[LatchGrimoraRandomPrime] Random ability chosen [{result}]");
+            RevenantMod.Log.LogInfo($"[LatchGrimoraRandomPrime] Random ability chosen [{result}]");
             return result;
         }
 

@@ -13,7 +13,7 @@ namespace RevenantMod
             if (GrimoraModHelpers.GrimoraModIsActive())
             {
                 __result = GrimoraModHelpers.GetRandomElectricAbility();
-                Log.LogInfo($"[RevRandomAbilityPatch] Random ability chosen [{__result}]");
+                RevenantMod.Log.LogInfo($"[RevRandomAbilityPatch] Random ability chosen [{__result}]");
             }
         }
     }
