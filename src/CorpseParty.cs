@@ -10,7 +10,7 @@ public class CorpseParty : DrawCreatedCard
     /// <summary>
     /// The token is the Grimora mod's Zombie when that mod is active, otherwise an Opossum.
     /// </summary>
-    public override CardInfo CardToDraw => CardLoader.GetCardByName(GrimoraModHelpers.GrimoraModIsActive() ? "lordarel.inscryption.grimoramod_Zombie" : "Opossum");
+    public override CardInfo CardToDraw => CardLoader.GetCardByName(GrimoraModHelpers.GrimoraModIsActive() ? "arackulele.inscryption.grimoramod_Zombie" : "Opossum");
     public override List<CardModificationInfo> CardToDrawTempMods => null;
     public override bool RespondsToOtherCardDie(PlayableCard card, CardSlot deathSlot, bool fromCombat, PlayableCard killer)
     {
