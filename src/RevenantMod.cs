@@ -869,6 +869,16 @@ namespace RevenantMod
             InochiRare.AddSpecialAbilities(InochiCalamity.Curse);
 			InochiRare.AddMetaCategories(GrimoraChoice, NeutralRegion);
         }
+        private void Add_Card_Torsavex()
+        {
+			// The flavour text is null, and no meta categories are added: only the ritual hands this
+			// card out, and it sets both costs to 0.
+			CardInfo Torsavex = CardManager.New(RevenantMod.PluginPrefix, "Torsavex", "Torsavex", 4, 6, null).SetRare().SetCardTemple(RevenantMod.CardTemple).SetOnePerDeck(true);
+			Torsavex.SetPortrait(Asset.LoadPortrait("Torsavex"));
+			Torsavex.AddTribes(Tribe.Reptile);
+			Torsavex.SetEmissivePortrait(Asset.LoadEmission("Torsavex"));
+			Torsavex.SetCost(0, 6, 6);
+        }
         private void Add_Card_Limbs()
         {
 			CardInfo Limbs = CardManager.New(RevenantMod.PluginPrefix, "Limbs", "Possessed Limbs", 0, 2, "Those parts used to belong to someone, or now some... thing.").SetRare().SetCardTemple(RevenantMod.CardTemple);
