@@ -58,9 +58,8 @@ namespace RevenantMod
 
             ViewManager.Instance.SwitchToView(View.Board, false, true);
 
-            // The name check is a case-insensitive substring match, so any card with "revenant" in
-            // its name is left untouched.
-            foreach (CardSlot slot in BoardManager.Instance.GetAdjacentSlots(Card.Slot).Where(slot => slot.Card != null && slot.Card?.Info.name.ToLowerInvariant().Contains("revenant") == false))
+            // Only a neighbour that is already the game's Revenant is left untouched.
+            foreach (CardSlot slot in BoardManager.Instance.GetAdjacentSlots(Card.Slot).Where(slot => slot.Card != null && slot.Card.Info.name != "Revenant"))
             {//For every adjacent slot, if said slot has a card that is not a Revenant, do the following
                 yield return slot.Card.TransformIntoCard(CardLoader.GetCardByName("Revenant"));//turn any card in adjacent slots into a Revenant
             }
