@@ -20,7 +20,7 @@ namespace RevenantMod.Tests
     {
         static TableTest() => Chainloader.LoadPlugin(typeof(RevenantMod));
 
-        protected readonly BoardManager3D Board;
+        protected static BoardManager3D Board => (BoardManager3D)BoardManager.Instance;
 
         /// <param name="runDeck">The run deck's cards, by name without the plug-in's prefix; the draw pile holds them.</param>
         protected TableTest(params string[] runDeck)
@@ -28,7 +28,7 @@ namespace RevenantMod.Tests
             RunState.Run.playerDeck.Cards.Clear();
             foreach (string name in runDeck)
                 RunState.Run.playerDeck.AddCard(Info(name));
-            Board = Table.Set();
+            Table.Set();
         }
 
         public void Dispose() => Table.End();
@@ -39,11 +39,11 @@ namespace RevenantMod.Tests
 
         protected static void Run(IEnumerator routine) => BoardManager.Instance.StartCoroutine(routine);
 
-        protected CardSlot Player(int index) => Board.PlayerSlotsCopy[index];
-        protected CardSlot Opponent(int index) => Board.OpponentSlotsCopy[index];
+        protected static CardSlot Player(int index) => Board.PlayerSlotsCopy[index];
+        protected static CardSlot Opponent(int index) => Board.OpponentSlotsCopy[index];
 
         /// <summary>Makes the card and resolves it in the slot, on that slot's side.</summary>
-        protected PlayableCard Play(string name, CardSlot slot, params CardModificationInfo[] tempMods)
+        protected static PlayableCard Play(string name, CardSlot slot, params CardModificationInfo[] tempMods)
         {
             Run(Board.CreateCardInSlot(Info(name), slot));
             tempMods.ToList().ForEach(slot.Card.AddTemporaryMod);
