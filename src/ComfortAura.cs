@@ -37,7 +37,7 @@ public class ComfortAura : AbilityBehaviour, IPassiveHealthBuff
     public int GetPassiveHealthBuff(PlayableCard target)
     {
         // Each card next to any board card with this ability gets +1 health; several such
-        // neighbours still give only +1.
-        return (Card.OnBoard && Singleton<BoardManager>.Instance.GetAdjacentSlots(target.Slot).Where(slot => slot != null && slot.Card != null && slot.Card.HasAbility(ability)).Count() > 0) ? 1 : 0;
+        // neighbours still give only +1, as only the first of them gives it.
+        return (Card.OnBoard && Singleton<BoardManager>.Instance.GetAdjacentSlots(target.Slot).FirstOrDefault(slot => slot != null && slot.Card != null && slot.Card.HasAbility(ability))?.Card == Card) ? 1 : 0;
     }
 }
