@@ -16,9 +16,9 @@ public class DrawCopySkeleton : DrawCreatedCard
             CardInfo cardByName = CardLoader.GetCardByName("Skeleton");
             cardByName.displayedName = Card.Info.displayedName;
             cardByName.appearanceBehaviour = Card.Info.appearanceBehaviour;
-            // Each copied ability comes as a mod that also negates this ability, so the skeleton
+            // Each printed ability comes as a mod that also negates this ability, so the skeleton
             // doesn't chain more skeletons; Submerge Squid is not copied.
-            foreach (var ability in Card.Info.Abilities.FindAll(x => x != Ability.SubmergeSquid))
+            foreach (var ability in Card.Info.abilities.FindAll(x => x != Ability.SubmergeSquid))
                 cardByName.Mods.Add(new CardModificationInfo(ability) { negateAbilities = { Ability } });
             // Non-copyable mods stay behind; cloning keeps the original mods unchanged.
             foreach (var mod in Card.Info.Mods.FindAll(x => !x.nonCopyable))
