@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using BepInEx.Bootstrap;
 using DiskCardGame;
 using Xunit;
@@ -46,7 +45,8 @@ namespace RevenantMod.Tests
         protected static PlayableCard Play(string name, CardSlot slot, params CardModificationInfo[] tempMods)
         {
             Run(Board.CreateCardInSlot(Info(name), slot));
-            tempMods.ToList().ForEach(slot.Card.AddTemporaryMod);
+            foreach (CardModificationInfo mod in tempMods)
+                slot.Card.AddTemporaryMod(mod);
             return slot.Card;
         }
 
