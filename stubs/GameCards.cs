@@ -22,7 +22,7 @@ namespace DiskCardGame
     }
     public enum Tribe { None, Bird, Canine, Hooved, Insect, Reptile, NUM_TRIBES }
     public enum Trait { None, Uncuttable, Terrain, Gem, Giant, Structure, DeathcardCreationNonOption }
-    public enum CardTemple { Nature, Undead, Tech, Wizard }
+    public enum CardTemple { Nature, Undead, Tech }
     public enum AbilityMetaCategory { Part1Rulebook, Part1Modular, Part3Modular }
     public enum CardMetaCategory { ChoiceNode, TraderOffer, Rare }
     public enum SpecialTriggeredAbility { None, CardsInHand, BellProximity }

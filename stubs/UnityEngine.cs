@@ -40,9 +40,7 @@ namespace UnityEngine
         }
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         /// <summary>Runs the coroutine to its end before it returns.</summary>
         public void StartCoroutine(IEnumerator routine) => Coroutines.Run(routine);
@@ -124,8 +122,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject => Activator.CreateInstance<T>();
     }
 
-    public class Texture : Object { }
-    public class Texture2D : Texture { }
+    public class Texture2D : Object { }
     public class Sprite : Object { public Texture2D texture; }
     public class AnimationCurve { }
 
