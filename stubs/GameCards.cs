@@ -20,12 +20,12 @@ namespace DiskCardGame
         IceCube, LatchExplodeOnDeath, MadeOfStone, PreventAttack, RandomAbility, Reach, Sentry, Sharp, SkeletonStrafe,
         Sniper, SplitStrike, Sprint, StrafePush, StrafeSwap, Submerge, SubmergeSquid, SwapStats, TriStrike, Tutor, Unkillable
     }
-    public enum Tribe { None, Bird, Canine, Hooved, Insect, Reptile, NUM_TRIBES }
-    public enum Trait { None, Uncuttable, Terrain, Gem, Giant, Structure, DeathcardCreationNonOption }
+    public enum Tribe { Bird, Canine, Hooved, Insect, Reptile, NUM_TRIBES }
+    public enum Trait { Uncuttable, Terrain, Gem, Giant, Structure, DeathcardCreationNonOption }
     public enum CardTemple { Nature, Undead, Tech }
     public enum AbilityMetaCategory { Part1Rulebook, Part1Modular, Part3Modular }
     public enum CardMetaCategory { ChoiceNode, TraderOffer, Rare }
-    public enum SpecialTriggeredAbility { None, CardsInHand, BellProximity }
+    public enum SpecialTriggeredAbility { CardsInHand, BellProximity }
     public enum SpecialStatIcon { None, CardsInHand }
 
     public class CardAppearanceBehaviour

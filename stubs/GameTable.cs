@@ -136,7 +136,7 @@ namespace DiskCardGame
             new[] { GetAdjacent(slot, true), GetAdjacent(slot, false) }.Where(s => s != null).ToList();
 
         /// <summary>Makes a card of that row's side and resolves it in the slot.</summary>
-        public IEnumerator CreateCardInSlot(CardInfo info, CardSlot slot, float transitionLength = 0.1f, bool resolveTriggers = true)
+        public IEnumerator CreateCardInSlot(CardInfo info, CardSlot slot)
         {
             yield return ResolveCardOnBoard(PlayableCard.Create(info, !slot.IsPlayerSlot), slot);
         }
@@ -224,7 +224,7 @@ namespace DiskCardGame
         /// The card in attackingSlot hits the card opposite for its attack, unless it flies over a
         /// card without Reach or the slot is empty: then that side takes the damage on the scale.
         /// </summary>
-        public IEnumerator SlotAttackSlot(CardSlot attackingSlot, CardSlot opposingSlot, float waitAfter = 0f)
+        public IEnumerator SlotAttackSlot(CardSlot attackingSlot, CardSlot opposingSlot)
         {
             PlayableCard attacker = attackingSlot.Card;
             if (!attacker || attacker.Attack <= 0)
@@ -239,7 +239,7 @@ namespace DiskCardGame
 
     public class TurnManager : Singleton<TurnManager>
     {
-        public enum PlayerTurnPhase { None, Draw, Main }
+        public enum PlayerTurnPhase { Draw, Main }
         public PlayerTurnPhase PlayerPhase { get; private set; } = PlayerTurnPhase.Main;
         public CombatPhaseManager CombatPhaseManager { get; } = new();
 
@@ -326,7 +326,7 @@ namespace DiskCardGame
 
         /// <summary>Takes that card, else the first, from the deck into the hand.</summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public IEnumerator DrawCardFromDeck(CardInfo specificCard = null, Action<PlayableCard> cardDrawnCallback = null)
+        public IEnumerator DrawCardFromDeck(CardInfo specificCard = null)
         {
             if (Deck.Cards.Count == 0)
                 yield break;

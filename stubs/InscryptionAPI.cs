@@ -45,7 +45,6 @@ namespace InscryptionAPI.Card
             public Ability Id { get; internal set; }
             public AbilityInfo Info { get; internal set; }
             public Type AbilityBehavior { get; internal set; }
-            public Texture2D Texture { get; internal set; }
         }
 
         public static List<FullAbility> AllAbilities { get; } = new();
@@ -57,7 +56,7 @@ namespace InscryptionAPI.Card
             info.ability = GuidManager.GetEnumValue<Ability>(guid, rulebookName);
             info.rulebookName = rulebookName;
             info.rulebookDescription = rulebookDescription;
-            AllAbilities.Add(new FullAbility { Id = info.ability, Info = info, AbilityBehavior = behavior, Texture = tex });
+            AllAbilities.Add(new FullAbility { Id = info.ability, Info = info, AbilityBehavior = behavior });
             return info;
         }
     }
@@ -298,16 +297,15 @@ namespace InscryptionAPI.Ascension
         public class FullStarterDeck
         {
             public string Title { get; internal set; }
-            public Texture2D Icon { get; internal set; }
             public List<string> CardNames { get; internal set; }
             public Func<int, bool> CustomUnlockCheck { get; set; }
         }
 
         public static List<FullStarterDeck> AllDecks { get; } = new();
 
-        public static FullStarterDeck New(string guid, string title, Texture2D iconTexture, string[] cardNames, int unlockLevel = 0)
+        public static FullStarterDeck New(string guid, string title, Texture2D iconTexture, string[] cardNames)
         {
-            FullStarterDeck deck = new() { Title = title, Icon = iconTexture, CardNames = cardNames.ToList() };
+            FullStarterDeck deck = new() { Title = title, CardNames = cardNames.ToList() };
             AllDecks.Add(deck);
             return deck;
         }
@@ -326,7 +324,7 @@ namespace InscryptionAPI.Helpers
             return new Texture2D { name = resource };
         }
 
-        public static Sprite ConvertTexture(Texture2D texture) => new() { name = texture.name, texture = texture };
+        public static Sprite ConvertTexture(Texture2D texture) => new() { name = texture.name };
     }
 
     public static class ResourcesManagerHelpers

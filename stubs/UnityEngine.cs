@@ -123,7 +123,7 @@ namespace UnityEngine
     }
 
     public class Texture2D : Object { }
-    public class Sprite : Object { public Texture2D texture; }
+    public class Sprite : Object { }
     public class AnimationCurve { }
 
     public class WaitForSeconds
