@@ -21,7 +21,7 @@ public class CorpseParty : DrawCreatedCard
     public override IEnumerator OnOtherCardDie(PlayableCard card, CardSlot deathSlot, bool fromCombat, PlayableCard killer)
     {
         // Fancy sequence setup thing
-        if (card != null && !card.Info.HasAbility(Ability.MadeOfStone) && !card.Info.HasTrait(Trait.Terrain) && !card.Info.HasTrait(Trait.Uncuttable))
+        if (card != null && !card.Info.HasAbility(Ability.Brittle) && !card.Info.HasTrait(Trait.Terrain) && !card.Info.HasTrait(Trait.Uncuttable))
         {
             yield return base.PreSuccessfulTriggerSequence();
             Card.Anim.StrongNegationEffect();

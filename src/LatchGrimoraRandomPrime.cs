@@ -13,10 +13,10 @@ namespace RevenantMod
         public override Ability LatchAbility => ability;
 
         /// <summary>
-        /// There is no side check, so this fires on either side's turn end. It stops firing once
-        /// AddMod hides the ability.
+        /// This fires only at the end of its owner's turn. It stops firing once AddMod hides the
+        /// ability.
         /// </summary>
-        public override bool RespondsToTurnEnd(bool playerTurnEnd) => !Card.Status.hiddenAbilities.Contains(Ability);
+        public override bool RespondsToTurnEnd(bool playerTurnEnd) => Card.OpponentCard != playerTurnEnd && !Card.Status.hiddenAbilities.Contains(Ability);
         public override IEnumerator OnTurnEnd(bool playerTurnEnd)
         {
             yield return PreSuccessfulTriggerSequence();

@@ -97,16 +97,16 @@ namespace RevenantMod
         }
     }
 
-    public class SoothingMeadows : AbilityBehaviour //This ability heals every living card on the board at the end of its owner's turn
+    public class SoothingMeadows : AbilityBehaviour //This ability heals every living card on the board at the start of its owner's turn
     {
         public static Ability ability;
         public override Ability Ability => ability;
-        public override bool RespondsToTurnEnd(bool playerUpkeep)
+        public override bool RespondsToUpkeep(bool playerUpkeep)
         {
-            // This fires at the end of its owner's turn.
+            // This fires at the start of its owner's turn.
             return Card.OpponentCard != playerUpkeep && !Card.Dead;
         }
-        public override IEnumerator OnTurnEnd(bool playerUpkeep)
+        public override IEnumerator OnUpkeep(bool playerUpkeep)
         {
             yield return base.PreSuccessfulTriggerSequence();
 

@@ -38,23 +38,23 @@ namespace RevenantMod.Tests
         }
 
         [Fact]
-        public void EvocationBringsBackTheOldestDeadCardWithoutMadeOfStone()
+        public void EvocationBringsBackTheOldestNonBrittleDeadCard()
         {
             Run(Resources.AddMaxEnergy(3));
             Run(Resources.AddEnergy(3));
             var evocation = Play("NekrosPrime", Player(0)).GetComponent<ActivatedEnergyRevive>();
             Assert.False(evocation.TryActivate());
+            Kill(Info("Skeleton"), Player(1));
+            Assert.False(evocation.TryActivate());
+            Assert.Equal(3, Resources.PlayerEnergy);
 
-            CardInfo stone = Info("Opossum");
-            stone.Mods.Add(new CardModificationInfo(Ability.MadeOfStone));
-            Kill(stone, Player(1));
-            Kill(Info("Revenant"), Player(2));
-            Kill(Info("Skeleton"), Player(3));
+            Kill(Info("Opossum"), Player(2));
+            Kill(Info("Revenant"), Player(3));
             Assert.True(evocation.TryActivate());
 
             Assert.Equal(0, Resources.PlayerEnergy);
-            Assert.Equal("Revenant", Assert.Single(Hand).Info.name);
-            Assert.Equal(new[] { "Opossum", "Skeleton" }, Pile.playerCards.Select(d => d.DeadCardInfo.name));
+            Assert.Equal("Opossum", Assert.Single(Hand).Info.name);
+            Assert.Equal(new[] { "Skeleton", "Revenant" }, Pile.playerCards.Select(d => d.DeadCardInfo.name));
         }
 
         [Fact]

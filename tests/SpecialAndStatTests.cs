@@ -114,7 +114,7 @@ namespace RevenantMod.Tests
         }
 
         [Fact]
-        public void SoothingMeadowsHealsEveryCardByOneAtTheOwnersTurnEnd()
+        public void SoothingMeadowsHealsEveryCardByOneAtTheOwnersUpkeep()
         {
             PlayableCard inochi = Play("InochiRare", Player(0));
             PlayableCard ally = Play("Sans", Player(1));
@@ -122,9 +122,10 @@ namespace RevenantMod.Tests
             Run(inochi.TakeDamage(1, null));
             Run(ally.TakeDamage(2, null));
             Run(foe.TakeDamage(2, null));
-            Turns.DoTurnEnd(false);
-            Assert.Equal(2, ally.Health);
+            Turns.DoUpkeep(false);
             Turns.DoTurnEnd(true);
+            Assert.Equal(2, ally.Health);
+            Turns.DoUpkeep(true);
             Assert.Equal((2, 3, 3), (inochi.Health, ally.Health, foe.Health));
         }
 

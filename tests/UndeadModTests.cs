@@ -27,7 +27,7 @@ namespace RevenantMod.Tests
         private static Ability Gained(PlayableCard card) => card.TemporaryMods.SelectMany(m => m.abilities).Single();
 
         [Fact]
-        public void CorpsePartyGivesATokenForAnAllyKilledByAnOpposingCard()
+        public void CorpsePartyGivesATokenForANonBrittleAllyKilledByAnOpposingCard()
         {
             Play("Nekros", Player(0));
             PlayableCard killer = Play("Revenant", Opponent(0));
@@ -39,14 +39,14 @@ namespace RevenantMod.Tests
 
             CardInfo stone = Info("Opossum");
             stone.Mods.Add(new CardModificationInfo(Ability.MadeOfStone));
-            KillAlly(Info("Skeleton"), wasSacrifice: true);
+            KillAlly(stone, wasSacrifice: true);
             KillAlly(Info("Guts"));
-            KillAlly(stone);
+            KillAlly(Info("Skeleton"));
             Assert.Empty(Hand);
 
-            KillAlly(Info("Skeleton"));
+            KillAlly(stone);
             Assert.Equal("Opossum", Assert.Single(Hand).Info.name);
-            WithUndeadMod(() => KillAlly(Info("Skeleton")));
+            WithUndeadMod(() => KillAlly(Info("Opossum")));
             Assert.Equal(UndeadMod + "_Zombie", Hand.Last().Info.name);
         }
 
@@ -55,6 +55,8 @@ namespace RevenantMod.Tests
         {
             PlayableCard storm = Play("FulurOssa", Player(0));
             PlayableCard ally = Play("Opossum", Player(1), new CardModificationInfo(0, 10));
+            Turns.DoTurnEnd(false);
+            Assert.Empty(storm.TemporaryMods);
             Turns.DoTurnEnd(true);
             Assert.Contains(LatchGrimoraRandomPrime.ability, storm.Status.hiddenAbilities);
             Ability gained = Gained(storm);
