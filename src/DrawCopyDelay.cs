@@ -16,7 +16,7 @@ public class DrawCopyDelay : DrawCreatedCard
     /// Fires only at the end of the owner's turn, and only while the ability is still active on the
     /// card.
     /// </summary>
-    public override bool RespondsToTurnEnd(bool playerTurnEnd) => base.Card.OpponentCard != playerTurnEnd && Card.Info.HasAbility(ability);
+    public override bool RespondsToTurnEnd(bool playerTurnEnd) => base.Card.OpponentCard != playerTurnEnd && Card.HasAbility(ability);
     private int turn = 0;
     public override IEnumerator OnTurnEnd(bool playerTurnEnd)
     {
@@ -30,7 +30,7 @@ public class DrawCopyDelay : DrawCreatedCard
         if (turn > 1)
         {
             // One copy per stack of this ability, e.g. two stacks draw two copies.
-            var matches = Card.Info.Abilities.Where(copy => copy == ability);
+            var matches = Card.AllAbilities().Where(copy => copy == ability);
             foreach (var stack in matches)
                 yield return base.CreateDrawnCard();
             yield return new WaitForSeconds(0.2f);

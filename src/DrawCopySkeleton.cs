@@ -20,10 +20,11 @@ public class DrawCopySkeleton : DrawCreatedCard
             // doesn't chain more skeletons; Submerge Squid is not copied.
             foreach (var ability in Card.Info.abilities.FindAll(x => x != Ability.SubmergeSquid))
                 cardByName.Mods.Add(new CardModificationInfo(ability) { negateAbilities = { Ability } });
-            // Non-copyable mods stay behind; cloning keeps the original mods unchanged.
+            // Non-copyable mods stay behind; each clone also negates this ability, the originals stay unchanged.
             foreach (var mod in Card.Info.Mods.FindAll(x => !x.nonCopyable))
             {
                 var clonedMod = (CardModificationInfo)mod.Clone();
+                clonedMod.negateAbilities.Add(Ability);
                 // Copied skeletons cannot recieve health from this card
                 if (clonedMod.healthAdjustment > 0)
                     clonedMod.healthAdjustment = 0;

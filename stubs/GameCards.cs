@@ -299,9 +299,10 @@ namespace DiskCardGame
             if (Dead)
                 yield break;
             CardSlot slot = Slot;
-            yield return BoardTriggers.Run<TriggerReceiver>(r => r.RespondsToOtherCardPreDeath(slot, !wasSacrifice, killer), r => r.OnOtherCardPreDeath(slot, !wasSacrifice, killer));
-            yield return TriggerHandler.Trigger<TriggerReceiver>(r => r.RespondsToPreDeathAnimation(wasSacrifice), r => r.OnPreDeathAnimation(wasSacrifice));
+            // Dead from the start of its death; the dying card still hears its own pre-death triggers.
             Dead = true;
+            yield return BoardTriggers.Run<TriggerReceiver>(r => r.RespondsToOtherCardPreDeath(slot, !wasSacrifice, killer), r => r.OnOtherCardPreDeath(slot, !wasSacrifice, killer), dying: this);
+            yield return TriggerHandler.Trigger<TriggerReceiver>(r => r.RespondsToPreDeathAnimation(wasSacrifice), r => r.OnPreDeathAnimation(wasSacrifice));
             if (slot != null && slot.Card == this)
                 slot.Card = null;
             yield return TriggerHandler.Trigger<TriggerReceiver>(r => r.RespondsToDie(wasSacrifice, killer), r => r.OnDie(wasSacrifice, killer));
@@ -343,12 +344,12 @@ namespace DiskCardGame
     /// <summary>Board-wide triggers: every living card on the board, player row then opponent row, then every live NonCardTriggerReceiver.</summary>
     internal static class BoardTriggers
     {
-        internal static List<PlayableCard> CardsOnBoard() =>
-            BoardManager.Instance?.AllSlotsCopy.Where(s => s.Card && !s.Card.Dead).Select(s => s.Card).ToList() ?? new();
+        internal static List<PlayableCard> CardsOnBoard(PlayableCard dying = null) =>
+            BoardManager.Instance?.AllSlotsCopy.Where(s => s.Card && (!s.Card.Dead || s.Card == dying)).Select(s => s.Card).ToList() ?? new();
 
-        internal static IEnumerator Run<T>(Func<T, bool> responds, Func<T, IEnumerator> trigger, PlayableCard except = null)
+        internal static IEnumerator Run<T>(Func<T, bool> responds, Func<T, IEnumerator> trigger, PlayableCard except = null, PlayableCard dying = null)
         {
-            List<T> receivers = CardsOnBoard().Where(c => c != except).SelectMany(c => c.gameObject.components)
+            List<T> receivers = CardsOnBoard(dying).Where(c => c != except).SelectMany(c => c.gameObject.components)
                 .Concat(NonCardTriggerReceiver.all).OfType<T>().ToList();
             foreach (T receiver in receivers)
                 if (!((Component)(object)receiver).destroyed && responds(receiver))

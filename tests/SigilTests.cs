@@ -66,8 +66,15 @@ namespace RevenantMod.Tests
         }
 
         [Fact]
-        public void DeathKnockStrikesTheKillerFirstEvenWhenFlying()
+        public void DeathKnockStrikesTheKillerFirstOnceEvenWhenFlying()
         {
+            var mine = Play("Sans", Player(2));
+            var theirs = Play("Sans", Opponent(2));
+            Run(mine.TakeDamage(4, theirs));
+            Assert.True(mine.Dead && theirs.Dead);
+            Assert.Single(Pile.playerCards);
+            Assert.Single(Pile.opponentCards);
+
             var grounded = Play("Sans", Player(0));
             var flying = Play("Sans", Player(1), new CardModificationInfo(Ability.Flying));
             var killers = new[] { Play("Torsavex", Opponent(0)), Play("Torsavex", Opponent(1)) };
@@ -125,14 +132,16 @@ namespace RevenantMod.Tests
         {
             Play("OdiousMass", Player(0));
             Play("OdiousMass", Player(1)).Info.Mods.Add(new CardModificationInfo(DrawCopyDelay.ability));
+            Play("Opossum", Player(2), new CardModificationInfo(DrawCopyDelay.ability));
             Turns.DoTurnEnd(true);
             Turns.DoTurnEnd(false);
             Assert.Empty(Hand);
             Turns.DoTurnEnd(true);
-            // one copy from the first Odious Mass, two from the stacked one
+            // one copy from the first Odious Mass, two from the stacked one, one from the Opossum
             Assert.Equal(3, Hand.Count(c => c.Info.name == "RevenantMod_OdiousMass"));
+            Assert.Equal("Opossum", Assert.Single(Hand, c => c.Info.name != "RevenantMod_OdiousMass").Info.name);
             Turns.DoTurnEnd(true);
-            Assert.Equal(3, Hand.Count);
+            Assert.Equal(4, Hand.Count);
         }
 
         [Fact]
@@ -151,6 +160,16 @@ namespace RevenantMod.Tests
             Assert.Equal((2, 1), (skeleton.Attack, skeleton.Health));
             Assert.Equal(new[] { Ability.Brittle, Ability.IceCube, Ability.Flying }, skeleton.AllAbilities());
             Assert.Contains(Tribe.Reptile, skeleton.Info.tribes);
+
+            // Skeletonize from a deck card's mod comes back negated: no chain of skeletons
+            CardInfo opossum = Info("Opossum");
+            opossum.Mods.Add(new CardModificationInfo(DrawCopySkeleton.ability));
+            Run(Board.CreateCardInSlot(opossum, Player(1)));
+            Run(Player(1).Card.Die(false, null));
+            var second = Hand.Last();
+            Run(Board.ResolveCardOnBoard(second, Player(2)));
+            Run(second.Die(false, null));
+            Assert.Same(skeleton, Assert.Single(Hand));
         }
 
         [Fact]
