@@ -53,7 +53,7 @@ namespace RevenantMod
         public override IEnumerator OnTurnEnd(bool playerTurnEnd)
         {
             this.Card.Anim.StrongNegationEffect();
-            yield return ResourcesManager.Instance.SpendEnergy(ResourcesManager.Instance.PlayerMaxEnergy - active > ResourcesManager.Instance.PlayerEnergy ? active - ResourcesManager.Instance.PlayerEnergy : 0);
+            yield return ResourcesManager.Instance.SpendEnergy(ResourcesManager.Instance.PlayerEnergy > ResourcesManager.Instance.PlayerMaxEnergy - active ? ResourcesManager.Instance.PlayerEnergy - Math.Max(0, ResourcesManager.Instance.PlayerMaxEnergy - active) : 0);
             // Math.Min keeps the removal within the current cap. For example, with active 2 and a
             // cap of 1, only 1 is removed.
             yield return InscryptionAPI.Helpers.ResourcesManagerHelpers.RemoveMaxEnergy(ResourcesManager.Instance, Math.Min(active, ResourcesManager.Instance.PlayerMaxEnergy));

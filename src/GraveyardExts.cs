@@ -53,8 +53,8 @@ namespace RevenantMod
                 List<DeadCardData> list = __instance.OpponentCard ? Singleton<GraveyardManager>.Instance.opponentCards : Singleton<GraveyardManager>.Instance.playerCards;
                 list.Add(data);
                 // Graveyard triggers fire only when the card was actually added to the pile.
-                yield return CustomTriggerFinder.Trigger<IOnCardAddedToGraveyard>(__instance.TriggerHandler, x => x.RespondsToAddDeadCardToPile(deadInfo, wasSacrifice, __instance.OpponentCard, killer), 
-                    x => x.OnAddDeadCardToPile(deadInfo, wasSacrifice, __instance.OpponentCard, killer));
+                yield return CustomTriggerFinder.Trigger<IOnCardAddedToGraveyard>(__instance.TriggerHandler, x => x.RespondsToAddDeadCardToPile(data.DeadCardInfo, wasSacrifice, __instance.OpponentCard, killer), 
+                    x => x.OnAddDeadCardToPile(data.DeadCardInfo, wasSacrifice, __instance.OpponentCard, killer));
             }
         }
 

@@ -16,9 +16,9 @@ public class GrudgeCollector : AbilityBehaviour
         Card.AddTemporaryMod(_modInfo);
     }
     /// <summary>
-    /// Fires whenever any other card is dealt damage.
+    /// Fires whenever an allied card is dealt damage.
     /// </summary>
-    public override bool RespondsToOtherCardDealtDamage(PlayableCard attacker, int amount, PlayableCard target) => target != target.OpponentCard;
+    public override bool RespondsToOtherCardDealtDamage(PlayableCard attacker, int amount, PlayableCard target) => target.OpponentCard == Card.OpponentCard;
     public override IEnumerator OnOtherCardDealtDamage(PlayableCard attacker, int amount, PlayableCard target)
     {
         // Fancy sequence setup thing

@@ -52,10 +52,10 @@ namespace RevenantMod
             List<Ability> list = GetAbilityList(SaveManager.SaveFile.IsPart1 ? AbilityMetaCategory.Part1Modular : AbilityMetaCategory.Part3Modular);
             var result = Ability.RandomAbility;
             // The list already excludes RandomAbility, so retries only matter for the helper's
-            // result. After more than 100 tries, Sharp is used.
+            // result or an empty list. After more than 100 tries, Sharp is used.
             while (result == Ability.RandomAbility)
             {
-                result = GrimoraModHelpers.GrimoraModIsActive() ? GrimoraModHelpers.GetRandomElectricAbility() : list[Random.Range(0, list.Count)];
+                result = GrimoraModHelpers.GrimoraModIsActive() ? GrimoraModHelpers.GetRandomElectricAbility() : list.Count == 0 ? Ability.RandomAbility : list[Random.Range(0, list.Count)];
                 num++;
                 if (num > 100)
                 {

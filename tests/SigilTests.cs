@@ -24,6 +24,14 @@ namespace RevenantMod.Tests
             Turns.DoTurnEnd(true);
             Assert.Equal(0, Resources.PlayerMaxEnergy);
 
+            Run(Resources.AddMaxEnergy(3));
+            Run(Resources.AddEnergy(3));
+            Run(Resources.AddBones(2, null));
+            Assert.True(gate.TryActivate() && gate.TryActivate());
+            Run(Resources.SpendEnergy(4));
+            Turns.DoTurnEnd(true);
+            Assert.Equal((1, 3), (Resources.PlayerEnergy, Resources.PlayerMaxEnergy));
+
             Run(Resources.AddMaxEnergy(6));
             Run(Resources.AddEnergy(6));
             Run(Resources.AddBones(1, null));

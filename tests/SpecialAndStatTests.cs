@@ -24,7 +24,7 @@ namespace RevenantMod.Tests
         }
 
         [Fact]
-        public void GrudgeCollectorGainsOneAttackPerTwoHitsOnThePlayersSide()
+        public void GrudgeCollectorGainsOneAttackPerTwoHitsOnItsOwnSide()
         {
             PlayableCard village = Play("UndeadVillage", Player(0));
             PlayableCard ally = Play("Sans", Player(1));
@@ -39,6 +39,12 @@ namespace RevenantMod.Tests
             Assert.Equal(1, village.Attack);
             Run(ally.TakeDamage(1, null));
             Assert.Equal(2, village.Attack);
+
+            PlayableCard foeVillage = Play("UndeadVillage", Opponent(1));
+            Run(village.TakeDamage(1, null));
+            Run(foe.TakeDamage(1, null));
+            Run(foeVillage.TakeDamage(1, null));
+            Assert.Equal(1, foeVillage.Attack);
         }
 
         [Fact]

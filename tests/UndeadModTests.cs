@@ -73,6 +73,10 @@ namespace RevenantMod.Tests
                 Turns.DoTurnEnd(true);
                 Assert.True(IsElectric(Gained(electric)));
             });
+
+            PlayableCard full = Play("FulurOssa", Player(3), new CardModificationInfo { abilities = AbilitiesUtil.GetLearnedAbilities(false, 0, 5, AbilityMetaCategory.Part1Modular) });
+            Turns.DoTurnEnd(true);
+            Assert.Equal(Ability.Sharp, Assert.Single(full.TemporaryMods.Last().abilities));
         }
 
         [Fact]
