@@ -33,14 +33,8 @@ public class Defiler : AbilityBehaviour
         yield return CardDrawPiles.Instance.DrawCardFromDeck(null);
 
         yield return new WaitForSeconds(0.2f);
-        var list = Singleton<PlayerHand>.Instance.CardsInHand.FindAll(delegate (PlayableCard x)
-        {
-            // The card being placed is excluded so it can't be picked.
-            return x != Singleton<PlayerHand>.Instance.ChoosingSlotCard;
-        }).Select(delegate (PlayableCard x)
-        {
-            return x.Info;
-        }).ToList();
+        // The card being placed is excluded so it can't be picked.
+        var list = Singleton<PlayerHand>.Instance.CardsInHand.FindAll(x => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard).Select(x => x.Info).ToList();
         // With an empty hand nothing is discarded.
         if (list.Count > 0)
         {

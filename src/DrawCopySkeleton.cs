@@ -13,13 +13,13 @@ public class DrawCopySkeleton : DrawCreatedCard
         get
         {
             // Starts from the Skeleton card and takes this card's name and appearance.
-            CardInfo cardByName = CardLoader.GetCardByName("Skeleton");
-            cardByName.displayedName = Card.Info.displayedName;
-            cardByName.appearanceBehaviour = Card.Info.appearanceBehaviour;
+            CardInfo skeleton = CardLoader.GetCardByName("Skeleton");
+            skeleton.displayedName = Card.Info.displayedName;
+            skeleton.appearanceBehaviour = Card.Info.appearanceBehaviour;
             // Each printed ability comes as a mod that also negates this ability, so the skeleton
             // doesn't chain more skeletons; Submerge Squid is not copied.
             foreach (var ability in Card.Info.abilities.FindAll(x => x != Ability.SubmergeSquid))
-                cardByName.Mods.Add(new CardModificationInfo(ability) { negateAbilities = { Ability } });
+                skeleton.Mods.Add(new CardModificationInfo(ability) { negateAbilities = { Ability } });
             // Non-copyable mods stay behind; each clone also negates this ability, the originals stay unchanged.
             foreach (var mod in Card.Info.Mods.FindAll(x => !x.nonCopyable))
             {
@@ -28,12 +28,12 @@ public class DrawCopySkeleton : DrawCreatedCard
                 // Copied skeletons cannot recieve health from this card
                 if (clonedMod.healthAdjustment > 0)
                     clonedMod.healthAdjustment = 0;
-                cardByName.Mods.Add(clonedMod);
+                skeleton.Mods.Add(clonedMod);
             }
             // NUM_TRIBES is the enum's count and is excluded here.
             foreach (var tribe in Card.Info.tribes.FindAll(t => t != Tribe.NUM_TRIBES))
-                cardByName.tribes.Add(tribe);
-            return cardByName;
+                skeleton.tribes.Add(tribe);
+            return skeleton;
         }
     }
     public override List<CardModificationInfo> CardToDrawTempMods => null;

@@ -30,25 +30,25 @@ namespace RevenantMod
         {
             // Hiding the ability first is what stops later turn ends from triggering this again.
             Card.Status.hiddenAbilities.Add(Ability);
-            var cardModificationInfo = new CardModificationInfo(ChooseAbility());
+            var newMod = new CardModificationInfo(ChooseAbility());
             // The new mod copies the totem and merge flags of the mod that supplied this ability.
             // Temporary mods are searched before permanent ones. If neither holds it, the defaults
             // stay.
-            var cardModificationInfo2 = Card.TemporaryMods.Find(delegate (CardModificationInfo x) { return x.HasAbility(Ability); }) ??
-                Card.Info.Mods.Find(delegate(CardModificationInfo x) { return x.HasAbility(Ability); });
+            var sourceMod = Card.TemporaryMods.Find(x => x.HasAbility(Ability)) ??
+                Card.Info.Mods.Find(x => x.HasAbility(Ability));
 
-            if(cardModificationInfo2 != null)
+            if(sourceMod != null)
             {
-                cardModificationInfo.fromTotem = cardModificationInfo2.fromTotem;
-                cardModificationInfo.fromCardMerge = cardModificationInfo2.fromCardMerge;
+                newMod.fromTotem = sourceMod.fromTotem;
+                newMod.fromCardMerge = sourceMod.fromCardMerge;
             }
 
-            Card.AddTemporaryMod(cardModificationInfo);
+            Card.AddTemporaryMod(newMod);
         }
 
         private Ability ChooseAbility()
         {
-            var num = 0;
+            var tries = 0;
             List<Ability> list = GetAbilityList(SaveManager.SaveFile.IsPart1 ? AbilityMetaCategory.Part1Modular : AbilityMetaCategory.Part3Modular);
             var result = Ability.RandomAbility;
             // The list already excludes RandomAbility, so retries only matter for the helper's
@@ -56,8 +56,8 @@ namespace RevenantMod
             while (result == Ability.RandomAbility)
             {
                 result = GrimoraModHelpers.GrimoraModIsActive() ? GrimoraModHelpers.GetRandomElectricAbility() : list.Count == 0 ? Ability.RandomAbility : list[Random.Range(0, list.Count)];
-                num++;
-                if (num > 100)
+                tries++;
+                if (tries > 100)
                 {
                     return Ability.Sharp;
                 }
