@@ -356,7 +356,7 @@ namespace RevenantMod
             abilityInfo.powerLevel = 3;
             Maternal.ability = abilityInfo.ability;
         }
-        public void Add_Ability_SpilledPaint()
+        public void Add_Ability_PartingStroke()
         {
             AbilityInfo abilityInfo = AbilityManager.New(
                 PluginPrefix, 
@@ -460,10 +460,10 @@ namespace RevenantMod
         }
         private void Add_Blood_Card_Yaramayawho()
         {
-            var Yayaran = CardManager.New(RevenantMod.PluginPrefix, "Yaramayawho", "Yaramayawho", 2, 1, "This one can never seem to finish it's meals...").SetCost(2, 0, 0);
-            Yayaran.SetPortrait(Asset.LoadTexture("Yaramayawho.png"));
-            Yayaran.SetEmissivePortrait(Asset.LoadTexture("Yaramayawho_emission.png"));
-            Yayaran.AddAbilities(Ability.GainAttackOnKill, Ability.GuardDog);
+            var Yaramayawho = CardManager.New(RevenantMod.PluginPrefix, "Yaramayawho", "Yaramayawho", 2, 1, "This one can never seem to finish it's meals...").SetCost(2, 0, 0);
+            Yaramayawho.SetPortrait(Asset.LoadTexture("Yaramayawho.png"));
+            Yaramayawho.SetEmissivePortrait(Asset.LoadTexture("Yaramayawho_emission.png"));
+            Yaramayawho.AddAbilities(Ability.GainAttackOnKill, Ability.GuardDog);
         }
         private void Add_Blood_Card_Bigfoot()
         {
@@ -473,18 +473,18 @@ namespace RevenantMod
             Bigfoot.AddAbilities(Ability.DoubleStrike);
         }
 
-        private void Add_Card_Inochi()
+        private void Add_Card_Orochimitama()
         {
-            CardInfo TorsavexStartup = CardManager.New(RevenantMod.PluginPrefix, "Orochimitama", "Orochimitama", 2, 2, "Oh... He is not supposed to be here...").SetRare().SetCardTemple(RevenantMod.CardTemple).SetCost(2, 0, 0);
-            TorsavexStartup.SetPortrait(Asset.LoadPortrait("Orochimitama"));
-            TorsavexStartup.SetEmissivePortrait(Asset.LoadEmission("Orochimitama"));
-            TorsavexStartup.AddTraits(new Trait[]{ Trait.Uncuttable });
-            TorsavexStartup.AddAbilities(Ability.SplitStrike, Ability.Tutor);
-            TorsavexStartup.AddMetaCategories(GrimoraChoice);
+            CardInfo Orochimitama = CardManager.New(RevenantMod.PluginPrefix, "Orochimitama", "Orochimitama", 2, 2, "Oh... He is not supposed to be here...").SetRare().SetCardTemple(RevenantMod.CardTemple).SetCost(2, 0, 0);
+            Orochimitama.SetPortrait(Asset.LoadPortrait("Orochimitama"));
+            Orochimitama.SetEmissivePortrait(Asset.LoadEmission("Orochimitama"));
+            Orochimitama.AddTraits(new Trait[]{ Trait.Uncuttable });
+            Orochimitama.AddAbilities(Ability.SplitStrike, Ability.Tutor);
+            Orochimitama.AddMetaCategories(GrimoraChoice);
             // The gold emission appearance is removed after the card is set rare, so the card
             // keeps a plain look despite its rarity.
-            TorsavexStartup.appearanceBehaviour.Remove(CardAppearanceBehaviour.Appearance.GoldEmission);
-            TorsavexStartup.onePerDeck = true;
+            Orochimitama.appearanceBehaviour.Remove(CardAppearanceBehaviour.Appearance.GoldEmission);
+            Orochimitama.onePerDeck = true;
         }
         private void Add_Blood_Card_Vila()
         {
@@ -497,18 +497,18 @@ namespace RevenantMod
 
         private void Add_Blood_Card_ZTestCard()
         {
-            CardInfo Limb1 = CardManager.New(RevenantMod.PluginPrefix, "ZTestCard", "Test Limbs", 0, 0x00063, "Those parts used to belong to someone, or now some thing...(Test)").SetCost(1, 0, 0);
-            Limb1.SetPortrait(Asset.LoadTexture("portrait_limbs.png"));
-            Limb1.SetEmissivePortrait(Asset.LoadTexture("portrait_limbs_emission.png"));
-            Limb1.AddAppearances(CardAppearanceBehaviour.Appearance.GoldEmission);
-            Limb1.AddAbilities(LatchDiggerPrime.ability, TutorDead.ability, Decay.ability);
-            Limb1.SetStatIcon(DiggerAttack.icon);
+            CardInfo ZTestCard = CardManager.New(RevenantMod.PluginPrefix, "ZTestCard", "Test Limbs", 0, 99, "Those parts used to belong to someone, or now some thing...(Test)").SetCost(1, 0, 0);
+            ZTestCard.SetPortrait(Asset.LoadTexture("portrait_limbs.png"));
+            ZTestCard.SetEmissivePortrait(Asset.LoadTexture("portrait_limbs_emission.png"));
+            ZTestCard.AddAppearances(CardAppearanceBehaviour.Appearance.GoldEmission);
+            ZTestCard.AddAbilities(LatchDiggerPrime.ability, TutorDead.ability, Decay.ability);
+            ZTestCard.SetStatIcon(DiggerAttack.icon);
             // The evolve target is given by its base game name. "Sniper" is the base name, so the
             // evolved form is taken from the base game.
-            Limb1.SetEvolve("Sniper", 1);
+            ZTestCard.SetEvolve("Sniper", 1);
             // This name refers to a card registered by Add_Card_Reanimated, using the prefix and
             // card name joined with an underscore.
-            Limb1.SetIceCube("RevenantMod_Reanimated");
+            ZTestCard.SetIceCube("RevenantMod_Reanimated");
         }
 		private void Add_Card_Allip()
 		{
@@ -573,7 +573,7 @@ namespace RevenantMod
 	        DeadStoat.AddTraits(Trait.Giant);
 			DeadStoat.AddMetaCategories(GrimoraChoice, TechRegion, NatureRegion);
         }
-        private void Add_Card_Vampbones()
+        private void Add_Card_DrBones()
         {
 			CardInfo DrBones = CardManager.New(RevenantMod.PluginPrefix, "DrBones", "Dr.Bones", 2, 4, "Whatever doesn't kill you simply makes you, harder.").SetDefaultPart1Card().SetCardTemple(RevenantMod.CardTemple);
 			DrBones.SetPortrait(Asset.LoadPortrait("DrBones"));
@@ -838,13 +838,13 @@ namespace RevenantMod
         }
         private void Add_Card_P03()
         {
-			var Liche = CardManager.New(RevenantMod.PluginPrefix, "GanCeann", StringExtensions.SplitPascalCase("GanCeann"), 1, 1, "Countless legends tell of the dullahan, but all fail to convey the true extent of its pique.").SetRare().SetCardTemple(RevenantMod.CardTemple);
-			Liche.SetPortrait(Asset.LoadPortrait("GanCeann"));
-			Liche.AddTribes(Tribe.Bird);
-			Liche.SetEmissivePortrait(Asset.LoadEmission("GanCeann"));
-			Liche.SetCost(0, 0, 6);
-            Liche.AddAbilities(HaunterLinger.ability);
-			Liche.AddMetaCategories(GrimoraChoice, NeutralRegion);
+			var GanCeann = CardManager.New(RevenantMod.PluginPrefix, "GanCeann", StringExtensions.SplitPascalCase("GanCeann"), 1, 1, "Countless legends tell of the dullahan, but all fail to convey the true extent of its pique.").SetRare().SetCardTemple(RevenantMod.CardTemple);
+			GanCeann.SetPortrait(Asset.LoadPortrait("GanCeann"));
+			GanCeann.AddTribes(Tribe.Bird);
+			GanCeann.SetEmissivePortrait(Asset.LoadEmission("GanCeann"));
+			GanCeann.SetCost(0, 0, 6);
+            GanCeann.AddAbilities(HaunterLinger.ability);
+			GanCeann.AddMetaCategories(GrimoraChoice, NeutralRegion);
         }
         private void Add_Card_InochiDark()
         {
@@ -964,12 +964,12 @@ namespace RevenantMod
         private void Add_Card_WhistleWind()
         {
 			// No SetCost is called here, so this card keeps the cost CardManager.New gives it.
-			var Windbag = CardManager.New(RevenantMod.PluginPrefix, "WhistleWind", "Mister Win", 9, 9, "A card that wins. It always wins. That's why it's called Mister Win.").SetRare().SetCardTemple(RevenantMod.CardTemple).SetOnePerDeck(true);
-			Windbag.SetPortrait(Asset.LoadPortrait("WhistleWind"));
-			Windbag.AddTribes(Tribe.Hooved);
-			Windbag.SetEmissivePortrait(Asset.LoadEmission("WhistleWind"));
-            Windbag.AddAbilities(MacabreBonePulse.ability);
-			Windbag.AddMetaCategories(GrimoraChoice, NeutralRegion);
+			var WhistleWind = CardManager.New(RevenantMod.PluginPrefix, "WhistleWind", "Mister Win", 9, 9, "A card that wins. It always wins. That's why it's called Mister Win.").SetRare().SetCardTemple(RevenantMod.CardTemple).SetOnePerDeck(true);
+			WhistleWind.SetPortrait(Asset.LoadPortrait("WhistleWind"));
+			WhistleWind.AddTribes(Tribe.Hooved);
+			WhistleWind.SetEmissivePortrait(Asset.LoadEmission("WhistleWind"));
+            WhistleWind.AddAbilities(MacabreBonePulse.ability);
+			WhistleWind.AddMetaCategories(GrimoraChoice, NeutralRegion);
         }
         private void Add_Card_DysmorphiaLeft()
         {
