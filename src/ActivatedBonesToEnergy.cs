@@ -10,11 +10,11 @@ namespace RevenantMod
 {
     public class ActivatedBonesToEnergy : ActivatedAbilityBehaviour
     {
-        public override DiskCardGame.Ability Ability => ability;
+        public override Ability Ability => ability;
 
         public override int BonesCost => bonesCost;
 
-        public static DiskCardGame.Ability ability;
+        public static Ability ability;
         private const int bonesCost = 1;
 
         public override bool CanActivate()
@@ -29,7 +29,7 @@ namespace RevenantMod
         /// </summary>
         private int active = 0;
 
-        public override System.Collections.IEnumerator Activate()
+        public override IEnumerator Activate()
         {
             yield return this.PreSuccessfulTriggerSequence();
             this.Card.Anim.StrongNegationEffect();

@@ -21,14 +21,14 @@ namespace RevenantMod
         {
             // The copy gets its own Mods list, so adding the marker leaves the dead card's list
             // untouched.
-            CardInfo returnthis = deadCard.Clone() as CardInfo;
-            returnthis.Mods = new System.Collections.Generic.List<CardModificationInfo>(deadCard.Mods);
+            CardInfo copy = deadCard.Clone() as CardInfo;
+            copy.Mods = new System.Collections.Generic.List<CardModificationInfo>(deadCard.Mods);
             // The presence check keeps one marker on the copy, however many times the card
             // returns.
-            if (!returnthis.Mods.Exists((CardModificationInfo x) => x.singletonId == "torsavex:Recursive"))
-                returnthis.Mods.Add(new CardModificationInfo { singletonId = "torsavex:Recursive" });
+            if (!copy.Mods.Exists((CardModificationInfo x) => x.singletonId == "torsavex:Recursive"))
+                copy.Mods.Add(new CardModificationInfo { singletonId = "torsavex:Recursive" });
             // The copy goes into the deck whatever side or cause of death.
-            CardDrawPiles.Instance.Deck.AddCard(returnthis);
+            CardDrawPiles.Instance.Deck.AddCard(copy);
             return null;
         }
         public override IEnumerator OnPreDeathAnimation(bool wasSacrifice)

@@ -667,7 +667,7 @@ namespace RevenantMod
 	        Gregor.SetCost(0, 0, 6);
             // The last sigil is the undead mod's own random ability when that mod is active,
             // looked up by GUID and name. Otherwise the base game's random ability is used.
-            Gregor.AddAbilities(DrawCopySkeleton.ability, (GrimoraModHelpers.GrimoraModIsActive()) ? GuidManager.GetEnumValue<Ability>("arackulele.inscryption.grimoramod", "Random Ability") : Ability.RandomAbility);
+            Gregor.AddAbilities(DrawCopySkeleton.ability, GrimoraModHelpers.GrimoraModIsActive() ? GuidManager.GetEnumValue<Ability>("arackulele.inscryption.grimoramod", "Random Ability") : Ability.RandomAbility);
 	        Gregor.AddMetaCategories(GrimoraChoice, WizardRegion, UndeadRegion);
         }
         private void Add_Card_Ralsei()

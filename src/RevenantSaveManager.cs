@@ -38,15 +38,15 @@ namespace RevenantMod
         }
 
         // Run State
-        private static bool GetRunBool(string id) => ModdedSaveManager.RunState.GetValueAsBoolean("ralvivex.inscryption.revenantmod", id);
+        private static bool GetRunBool(string id) => ModdedSaveManager.RunState.GetValueAsBoolean(RevenantMod.PluginGuid, id);
         /// <summary>
         /// Values are stored as objects and read back through GetValueAsBoolean.
         /// </summary>
-        private static void SetRunBool(string id, object value) => ModdedSaveManager.RunState.SetValue("ralvivex.inscryption.revenantmod", id, value);
+        private static void SetRunBool(string id, object value) => ModdedSaveManager.RunState.SetValue(RevenantMod.PluginGuid, id, value);
 
         // Save Data
-        private static bool GetSaveBool(string id) => ModdedSaveManager.SaveData.GetValueAsBoolean("ralvivex.inscryption.revenantmod", id);
-        private static void SetSaveBool(string id, object value) => ModdedSaveManager.SaveData.SetValue("ralvivex.inscryption.revenantmod", id, value);
+        private static bool GetSaveBool(string id) => ModdedSaveManager.SaveData.GetValueAsBoolean(RevenantMod.PluginGuid, id);
+        private static void SetSaveBool(string id, object value) => ModdedSaveManager.SaveData.SetValue(RevenantMod.PluginGuid, id, value);
 
     }
 

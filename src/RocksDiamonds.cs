@@ -203,11 +203,10 @@ namespace RevenantMod
             // The cap keeps the first three and the last ability. With 6 abilities, indices 3 and
             // 4 are removed and 4 remain.
             if (abilities.Count > 4) { abilities.RemoveRange(3, abilities.Count - 4); }
-            CardModificationInfo cardModificationInfo = new CardModificationInfo
+            card.Mods.Add(new CardModificationInfo
             {
                 abilities = abilities
-            };
-            card.Mods.Add(cardModificationInfo);
+            });
             return card;
         }
     }
@@ -348,7 +347,7 @@ namespace RevenantMod
         }
         public override bool RespondsToUpkeep(bool playerUpkeep)
         {
-            return !(base.PlayableCard.OpponentCard == playerUpkeep);
+            return base.PlayableCard.OpponentCard != playerUpkeep;
         }
         public override IEnumerator OnUpkeep(bool playerUpkeep)
         {
